@@ -81,7 +81,8 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void onGameOver(){
-		
+		gameState = GameState.gameover;
+		reportScoreToLeaderboard ();
 		scoreHandler.incrementNumberOfGames ();
 		guiManager.activateGameOverGUI ();
 		FacebookIntegration.ScreenChange ("Game over");

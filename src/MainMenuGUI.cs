@@ -54,6 +54,11 @@ public class MainMenuGUI : MonoBehaviour {
 	}
 		
 
+	// hides the menu's canvas
+	public void deactivateCanvas(){
+		gameObject.SetActive (false);
+	}
+
 	// onTapToStart
 	public void onTapToStart()
 	{
