@@ -181,9 +181,10 @@ public class Scene {
 		IEnumerable<string> names = buttons.Where (b => b.gameObject.activeInHierarchy)
 			.Select (b => b.gameObject.name + (b.image.sprite == null ? "" : " (" + b.image.sprite.name + ")"));
 		string text = shown.name + ": " + string.Join (" | ", labels.Where (t => t.gameObject.activeInHierarchy).Select (t => t.text)) + "\n  buttons: " + string.Join (", ", names)
-			+ "\n  ball " + player.transform.position + ", skin " + player.playerRenderer.material.mainTexture.name;
+			+ "\n  ball " + player.transform.position + ", spin " + (int) player.GetComponentInChildren<RotatingBallEffect> ().transform.rotation.eulerAngles.x % 360
+			+ ", skin " + player.playerRenderer.material.mainTexture.name;
 		TerrainGenerator terrain = gameManager.terrainGenerator;
-		if (gameManager.gameState != GameManager.GameState.menu && terrain.swipeBlocks.Count > 0) {
+		if (gameManager.gameState != GameManager.GameState.menu) {
 			text += "\n  next turning point " + terrain.turningPoints [0].transform.position + ", swipe block "
 				+ terrain.swipeBlocks [0].transform.position + " slot " + terrain.swipeBlocks [0].correctPosition;
 		}

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// On the ball. Player sets isDying when the ball leaves the path; timeToDie seconds later the ball
-/// is dead and the game is over.
+/// On the ball. Player sets isDying when the ball leaves the path; then the ball drops, and timeToDie
+/// seconds later it is dead and the game is over.
 /// </summary>
 public class DeathHandler : MonoBehaviour {
 
@@ -11,6 +11,7 @@ public class DeathHandler : MonoBehaviour {
 	public bool isDying;
 	public bool isDead;
 	public float timeToDie = 2.5f;
+	public float fallAcceleration = 9.8f;
 
 	private float dyingTime;
 
@@ -19,7 +20,9 @@ public class DeathHandler : MonoBehaviour {
 		if (!isDying) {
 			dyingTime = 0;
 		} else if (!isDead) {
+			// the ball drops through the gap
 			dyingTime += Time.deltaTime;
+			transform.position = transform.position + Vector3.down * (fallAcceleration * dyingTime * Time.deltaTime);
 			if (dyingTime >= timeToDie) {
 				isDead = true;
 				gameManager.onGameOver ();

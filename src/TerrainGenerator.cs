@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Builds the path of unit blocks from the prefabs. Segments go forward (+z) and right (+x) in turn,
 /// and the last block of each is a turning point. From the second segment on, each segment has one
-/// swipe block, built out of line across the path. Update keeps a few turning points queued.
+/// swipe block, built out of line across the path. Update keeps a few turning points and a swipe
+/// block queued.
 /// </summary>
 public class TerrainGenerator : MonoBehaviour {
 
@@ -39,7 +40,8 @@ public class TerrainGenerator : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		while (turningPoints.Count < turningPointsAhead) {
+		// a swipe block stays queued even when the player fills them faster than the ball rolls
+		while (turningPoints.Count < turningPointsAhead || swipeBlocks.Count == 0) {
 			buildSegment ();
 		}
 	}

@@ -275,10 +275,12 @@ namespace UnityEngine {
 		// A collider whose object listens for contacts gets OnCollisionExit from a solid one it no
 		// longer touches and OnTriggerEnter from a trigger it newly touches.
 		static void contacts () {
-			foreach (Collider own in colliders ().ToList ()) {
+			foreach (Collider own in objects.Where (o => o.live).Select (o => o.GetComponent<Collider> ()).Where (c => c != null).ToList ()) {
 				List<MonoBehaviour> listeners = own.gameObject.components.OfType<MonoBehaviour> ()
 					.Where (b => method (b, "OnCollisionExit") != null || method (b, "OnTriggerEnter") != null).ToList ();
-				if (listeners.Count == 0) {
+				// a disabled collider touches nothing
+				if (listeners.Count == 0 || !own.enabled) {
+					own.touching.Clear ();
 					continue;
 				}
 				List<Collider> now = colliders ().Where (c => c != own && c.overlaps (own, 1e-4f)).ToList ();
