@@ -190,7 +190,8 @@ public class Scene {
 		}
 		if (shown == gameManager.guiManager.shopGUI.gameObject) {
 			ShopItem item = gameManager.guiManager.shopGUI.getNearestItem ();
-			text += "\n  selected skin" + item.textureID + ", price " + item.price + (item.unlocked ? ", unlocked" : ", locked");
+			text += "\n  selected skin" + item.textureID + ", price " + item.price + (item.unlocked ? ", unlocked" : ", locked")
+				+ FormattableString.Invariant ($", at x {item.transform.position.x:0.00}, scale {item.transform.localScale.x:0.00}");
 		}
 		return text;
 	}

@@ -159,4 +159,87 @@ public class GameTests {
 		scene.click ("share");
 		Assert.Contains ("open URL: https://twitter.com/intent/tweet?text=I%20scored%201%20points", output.ToString ());
 	}
+
+	[Theory]
+	[InlineData ("rate", "sound: click\nanalytics: screen Rate us\nopen URL: https://play.google.com/store/apps/details?id=com.example.zigzag\n")]
+	[InlineData ("noads", "sound: click\n")]
+	public void aMenuButtonClicksAndActs (string button, string printed) {
+		start ();
+		scene.click (button);
+		Assert.EndsWith (printed, output.ToString ());
+	}
+
+	[Fact]
+	public void theLeaderboardShowsTheReportedScores () {
+		play ();
+		swipeTo (1);
+		fall ();
+		scene.click ("retry");
+		scene.click ("leaderboard");
+		Assert.EndsWith ("sound: click\nleaderboard: 1\nanalytics: screen Leaderboard\n", output.ToString ());
+	}
+
+	[Fact]
+	public void soundOffSilencesClicksUntilTurnedOn () {
+		start ();
+		scene.click ("sound");
+		scene.click ("noads");
+		Assert.Equal (0, AudioListener.volume);
+		Assert.Contains ("sound (sound off)", scene.show ());
+		Assert.DoesNotContain ("sound:", output.ToString ());
+		scene.click ("sound");
+		Assert.Equal (1, AudioListener.volume);
+		Assert.Contains ("sound (sound on)", scene.show ());
+		Assert.EndsWith ("sound: click\n", output.ToString ());
+	}
+
+	// selects the third skin, priced 5, buys it and plays with it
+	void buyThirdSkin () {
+		scene.click ("shop");
+		scene.drag (-100);
+		scene.wait (1);
+		scene.click ("locker");
+		scene.click ("play");
+	}
+
+	[Fact]
+	public void theShopSellsOnlyForEnoughDiamondsAndSkinsTheBall () {
+		start ("specialPoints=4");
+		scene.click ("shop");
+		Assert.EndsWith ("selected skin0, price 0, unlocked, at x 0.00, scale 1.30", scene.show ());
+		buyThirdSkin ();
+		Assert.StartsWith ("Shop: 4 | 5\n  buttons: locker, back\n", scene.show ());
+		scene.gameManager.scoreHandler.specialPoints = 6;
+		scene.click ("locker");
+		scene.click ("play");
+		Assert.Matches ("^Menu: Diamonds: 1 .*\n.*\n.*skin skin2$", scene.show ());
+		Assert.Equal ("0,2,", PlayerPrefs.GetString ("boughtObjects"));
+		Assert.Equal (2, PlayerPrefs.GetInt ("currentObject"));
+	}
+
+	[Fact]
+	public void theStripCoastsStopsAtTheEndsAndSnapsOnceStopped () {
+		start ();
+		scene.click ("shop");
+		scene.drag (-100);
+		Assert.Contains ("selected skin1, price 2, locked, at x 0.00, scale 1.00", scene.show ());
+		scene.wait (1);
+		Assert.EndsWith ("selected skin2, price 5, locked, at x 0.00, scale 1.30", scene.show ());
+		scene.drag (-1000);
+		scene.wait (1);
+		Assert.Matches ("selected skin4, price 20, locked, at x -?0.00, scale 1.30$", scene.show ());
+	}
+
+	[Fact]
+	public void progressSurvivesARestart () {
+		start ("specialPoints=5");
+		buyThirdSkin ();
+		scene.click ("play");
+		swipeTo (1);
+		scene = new Scene ();
+		scene.wait (1 / 60f);
+		Assert.Matches ("^Menu: Diamonds: 0 \\| Games played: 0 \\| Best: 1\n.*\n.*skin skin2$", scene.show ());
+		scene.click ("shop");
+		Assert.True (scene.gameManager.guiManager.shopGUI.ItemList [2].unlocked);
+	}
 }
