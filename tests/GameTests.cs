@@ -30,6 +30,7 @@ public class GameTests {
 		Assert.StartsWith ("Menu: Diamonds: 4 | Games played: 0 | Best: 7\n", scene.show ());
 		Assert.Equal ("skin2", scene.player.playerRenderer.material.mainTexture.name);
 	}
+
 	TerrainBlock nextSwipeBlock {
 		get { return scene.gameManager.terrainGenerator.swipeBlocks [0]; }
 	}
@@ -41,13 +42,13 @@ public class GameTests {
 	}
 
 	void swipeTo (int score) {
-		while (scene.gameManager.scoreHandler.score < score) {
+		for (int i = 0; i < 100 && scene.gameManager.scoreHandler.score < score; i++) {
 			scene.drag (rightWay ());
 		}
 	}
 
 	void fall () {
-		while (scene.gameManager.gameState == GameManager.GameState.game) {
+		for (int i = 0; i < 60 && scene.gameManager.gameState == GameManager.GameState.game; i++) {
 			scene.wait (1);
 		}
 	}
