@@ -29,7 +29,6 @@ public class TerrainGenerator : MonoBehaviour {
 
 	private List<GameObject> blocks = new List<GameObject> ();
 	private Vector3 lastBlockPosition;
-	private TerrainBlock.BuildDirection segmentDirection;
 	private int builtSegments;
 
 	// Use this for initialization
@@ -56,13 +55,13 @@ public class TerrainGenerator : MonoBehaviour {
 		swipeBlocks.Clear ();
 		Vector3 start = gameManager.player.originalPosition;
 		lastBlockPosition = new Vector3 (start.x, 0, start.z - 1);
-		segmentDirection = TerrainBlock.BuildDirection.forward;
 		builtSegments = 0;
 		Update ();
 	}
 
 	private void buildSegment(){
-		bool forward = segmentDirection == TerrainBlock.BuildDirection.forward;
+		// segments go forward, then right, in turn
+		bool forward = builtSegments % 2 == 0;
 		Vector3 step = forward ? new Vector3 (0, 0, 1) : new Vector3 (1, 0, 0);
 		int length = Random.Range (minBlocksInSegment, maxBlocksInSegment + 1);
 		// neither the first nor the last block, and none in the first segment
@@ -93,7 +92,6 @@ public class TerrainGenerator : MonoBehaviour {
 		}
 
 		turningPoints.Add (block);
-		segmentDirection = forward ? TerrainBlock.BuildDirection.right : TerrainBlock.BuildDirection.forward;
 		builtSegments++;
 	}
 }

@@ -168,7 +168,8 @@ namespace UnityEngine {
 		}
 
 		// faces that meet count
-		internal bool overlaps (Collider other, float margin) {
+		internal bool overlaps (Collider other) {
+			const float margin = 1e-4f;
 			for (int i = 0; i < 3; i++) {
 				if (min [i] > other.max [i] + margin || other.min [i] > max [i] + margin) {
 					return false;
@@ -278,12 +279,11 @@ namespace UnityEngine {
 			foreach (Collider own in objects.Where (o => o.live).Select (o => o.GetComponent<Collider> ()).Where (c => c != null).ToList ()) {
 				List<MonoBehaviour> listeners = own.gameObject.components.OfType<MonoBehaviour> ()
 					.Where (b => method (b, "OnCollisionExit") != null || method (b, "OnTriggerEnter") != null).ToList ();
-				// a disabled collider touches nothing
-				if (listeners.Count == 0 || !own.enabled) {
-					own.touching.Clear ();
+				if (listeners.Count == 0) {
 					continue;
 				}
-				List<Collider> now = colliders ().Where (c => c != own && c.overlaps (own, 1e-4f)).ToList ();
+				// a disabled collider touches nothing
+				List<Collider> now = colliders ().Where (c => own.enabled && c != own && c.overlaps (own)).ToList ();
 				foreach (MonoBehaviour listener in listeners) {
 					foreach (Collider left in own.touching.Where (c => !c.isTrigger && !now.Contains (c))) {
 						send (listener, "OnCollisionExit", new Collision ());

@@ -41,14 +41,6 @@ namespace UnityEngine {
 			return !(a == b);
 		}
 
-		public override bool Equals (object other) {
-			return other is Vector3 v && this == v;
-		}
-
-		public override int GetHashCode () {
-			return 0;
-		}
-
 		public static float Distance (Vector3 a, Vector3 b) {
 			Vector3 d = a - b;
 			return (float) Math.Sqrt (d.x * d.x + d.y * d.y + d.z * d.z);
