@@ -51,7 +51,8 @@ public class GameOverGUI : MonoBehaviour {
 	}
 
 	public void onWatchAdAndContinueButtonClick(){
-		// Subscribed before the ad is shown so that the reward callback resumes the run.
+		// Subscribed once, before the ad is shown, so that the reward callback resumes the run.
+		AdController.instance.OnRewardedUser -= gameManager.continueGame;
 		AdController.instance.OnRewardedUser += gameManager.continueGame;
 		AdController.instance.ShowRewardedAd ();
 	}

@@ -41,7 +41,6 @@ public class ShopGUI : MonoBehaviour {
 		// input.
 		Input.multiTouchEnabled = false;
 		centerScreen = shopCamera.ScreenToWorldPoint (new Vector3 (Screen.width / 2, Screen.height / 2, shopCamera.nearClipPlane));
-		centerScreen.x = shopCamera.transform.position.x + centerScreen.x;
 
 		ItemList = new List<ShopItem> ();
 		populate ();

@@ -14,8 +14,6 @@ public class AdController {
 
 	public void ShowRewardedAd () {
 		Debug.Log ("ad: rewarded video");
-		Action rewarded = OnRewardedUser;
-		OnRewardedUser = null;
-		rewarded?.Invoke ();
+		OnRewardedUser?.Invoke ();
 	}
 }

@@ -229,6 +229,12 @@ public class GameTests {
 		scene.drag (-1000);
 		scene.wait (1);
 		Assert.Matches ("selected skin4, price 20, locked, at x -?0.00, scale 1.30$", scene.show ());
+		// the strip centres on the shop camera, wherever the camera stands
+		start ();
+		scene.gameManager.guiManager.shopGUI.shopCamera.transform.position = new Vector3 (4, 0, -10);
+		scene.click ("shop");
+		scene.wait (1);
+		Assert.EndsWith ("selected skin2, price 5, locked, at x 4.00, scale 1.30", scene.show ());
 	}
 
 	[Fact]
