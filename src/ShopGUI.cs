@@ -81,7 +81,7 @@ public class ShopGUI : MonoBehaviour {
 
 	private void populate(){
 		for (int i = 0; i < shopHandler.shopTextures.Length; i++) {
-			GameObject newItem = Instantiate (ItemModel) as GameObject;
+			GameObject newItem = Instantiate (ItemModel);
 			newItem.transform.parent = ItemsContainer.transform;
 			// instantiate item and place it replace to be visible in screen
 
@@ -89,9 +89,9 @@ public class ShopGUI : MonoBehaviour {
 				newItem.transform.localPosition = new Vector3 (0f, 0f, 0f);
 			}else {
 				Vector3 newPos = lastRenderedItem.transform.localPosition;
-				// Items are spaced 2 units apart along local x, starting at 0, so the third item
-				// sits at x = 4.
-				newPos.x = newPos.x + 2f; 
+				// Items are spaced distanceBetweenItems apart along local x, starting at 0, so with
+				// the default of 2 the third item sits at x = 4.
+				newPos.x = newPos.x + distanceBetweenItems;
 				newItem.transform.localPosition = newPos;
 			}
 
