@@ -69,7 +69,6 @@ public class GamePlayHandler : MonoBehaviour {
 	// moves the character towards the next turning point and turns it there
 	void movePlayerOverTerrain(){
 		if (terrainGenerator.turningPoints.Count > 0) {
-			TerrainBlock nextPoint = terrainGenerator.turningPoints [0];
 			Vector3 moveTo = terrainGenerator.turningPoints [0].pointToReachChild.transform.position;
 			player.move (moveTo);
 
